@@ -1,0 +1,73 @@
+namespace JalvoRia.VBReport.Web
+{
+	/// <summary>
+	/// 帳票のフッタを提供します。
+	/// </summary>
+	public class SectionFooter
+	{
+	
+		/// <summary>
+		/// Cell goes through the parent's footer-specific lookup, but both Pos overloads use the
+		/// parent's general Pos.
+		/// </summary>
+		private WebCellReport parentComponent;
+		/// <summary>
+		/// SectionFooterクラスの新しいインスタンスを初期化します。
+		/// </summary>
+		/// <param name="parent">親コンポーネントの参照。</param>
+		public SectionFooter(WebCellReport parent)
+		{
+			parentComponent = parent;
+		}
+
+
+		/// <summary>
+		/// セルの位置を示す文字列を直接指定して、指定した位置のセルを示すセルオブジェクトを返します。<br />
+		/// （例： "C3"など）
+		/// </summary>
+		/// <param name="cell">
+		/// セルの位置を示す文字列を直接指定してセル範囲の開始セルを示すセルオブジェクトを返します。<br />
+		/// （例： "C3"など）<br />
+		/// 文字列を連結して複数指定した場合は、指定したセルを印刷領域とみなして、<br />
+		/// 指定したセルの範囲を明細部とします。
+		/// </param>
+		/// <returns>セルオブジェクト</returns>
+		public Cell Cell(string cell)
+		{
+			// This is the only member here that calls a footer-specific method on the parent.
+			return parentComponent.FooterCell(cell);
+		}
+
+
+		/// <summary>
+		/// 指定した行数と列数になるセルの矩形領域に使用を制限するセルオブジェクトを返します。<br />
+		/// （例： "Pos 4,3"など）
+		/// </summary>
+		/// <param name="sx">矩形着目領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <param name="sy">矩形着目領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <returns>セルオブジェクト</returns>
+		public Cell Pos(int sx, int sy)
+		{
+			// This is the same parent call that SectionHeader.Pos makes, so it is not limited to
+			// the footer.
+			return parentComponent.Pos(sx, sy);
+		}
+
+
+		/// <summary>
+		/// 指定した行数と列数になるセルの矩形領域に使用を制限するセルオブジェクトを返します。<br />
+		/// （例： "Pos 4,3 : 1,2"など）
+		/// </summary>
+		/// <param name="sx">明細領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <param name="sy">明細領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <param name="ex">明細領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <param name="ey">明細領域の使用を制限するシート上の位置を数値で指定します。</param>
+		/// <returns>セルオブジェクト</returns>
+		public Cell Pos(int sx, int sy, int ex, int ey)
+		{
+			return parentComponent.Pos(sx, sy, ex, ey);
+		}
+
+
+	}
+}
