@@ -29,6 +29,27 @@ namespace JalvoRia.VBReport.Web.Example
 			report.PageAttr.Header("", "Sales report", "");
 			report.PageAttr.Footer("", "&P / &N", "");
 
+			// A section over sample records on the List sheet: header A1:C2, detail A3:C3 and the
+			// page total in the margin at E1:F1.
+			string[] names = { "Apples", "Pears", "Plums", "Figs", "Dates" };
+			int total = 0;
+			report.SectionNewPage += (sender, e) => total = 0;
+			report.SectionEndPage += (sender, e) => e.Footer.Cell("F1").Value = total;
+			report.Section.Start("List", true);
+			report.Section.Header("A1:C2");
+			report.Section.Footer("E1:F1");
+			report.Section.MaxDetailCount = 3;
+			SectionDetail detail = report.Section.Detail("A3:C3");
+			detail.Start();
+			for (int i = 0; i < names.Length; i++) {
+				detail.Pos(0, 0).Value = names[i];
+				detail.Pos(1, 0).Value = i + 1;
+				detail.Pos(2, 0).Value = (i + 1) * 120;
+				total += i + 1;
+				detail.Next();
+			}
+			report.Section.End();
+
 			report.Report.End();
 			report.Report.SaveAs(Path.Combine(folder, "report.xlsx"));
 			Console.WriteLine("saved to " + Path.GetFullPath(folder));

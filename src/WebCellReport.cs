@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 
 namespace JalvoRia.VBReport.Web
@@ -21,6 +22,28 @@ namespace JalvoRia.VBReport.Web
 		/// The template file that Report.Start() remembered for ReportFile.
 		/// </summary>
 		private string reportFileName = "";
+
+		/// <summary>
+		/// The hidden template copy of each sheet that a section has laid out, by sheet name.
+		/// </summary>
+		private Dictionary<string, ISheet> templates = new Dictionary<string, ISheet>();
+
+		/// <summary>
+		/// Section state: the template sheet and areas, and where the output stands.
+		/// </summary>
+		private ISheet template;
+		private CellRangeAddress headerArea;
+		private CellRangeAddress detailArea;
+		private CellRangeAddress footerArea;
+		private bool pageRepeat;
+		private bool sectionOpen;
+		private bool pageOpen;
+		private bool rowOpen;
+		private int pageCount;
+		private int detailCount;
+		private int outputRow;
+		private int pageRow;
+		private int footerRow;
 
 		#endregion
 		#region "イベント"
@@ -148,13 +171,16 @@ namespace JalvoRia.VBReport.Web
 		/// </summary>
 		public Cell Pos(int sx, int sy, int ex, int ey)
 		{
-			return new Cell(CoreComponent.Sheet, sy, sx, ey, ex);
+			// While a section lays out a page, rows are in the template's coordinates.
+			int shift = pageOpen ? pageRow - (headerArea ?? detailArea).FirstRow : 0;
+			return new Cell(CoreComponent.Sheet, sy + shift, sx, ey + shift, ex);
 		}
 
 
 		internal void ReportStart(ViewMode viewMode, string fileName)
 		{
 			CoreComponent.Close();
+			templates.Clear();
 			reportFileName = (fileName == "") ? FileName : fileName;
 		}
 
@@ -188,6 +214,14 @@ namespace JalvoRia.VBReport.Web
 
 		internal void ReportEnd()
 		{
+			if (sectionOpen) {
+				SectionEnd();
+			}
+			IWorkbook book = CoreComponent.Workbook;
+			foreach (ISheet copy in templates.Values) {
+				book.RemoveSheetAt(book.GetSheetIndex(copy));
+			}
+			templates.Clear();
 		}
 
 
@@ -209,67 +243,225 @@ namespace JalvoRia.VBReport.Web
 
 		internal void SectionStart(bool isPageRepeat)
 		{
-			throw new NotSupportedException();
+			SectionStart(CoreComponent.Sheet.SheetName, isPageRepeat);
 		}
 
 
 		internal void SectionStart(string sheetName, bool isPageRepeat)
 		{
-			throw new NotSupportedException();
+			IWorkbook book = CoreComponent.Workbook;
+			ISheet sheet = book.GetSheet(sheetName);
+			CoreComponent.Sheet = sheet;
+			if (templates.TryGetValue(sheetName, out template)) {
+				outputRow = (sheet.PhysicalNumberOfRows == 0) ? 0 : sheet.LastRowNum + 1;
+			} else {
+				// The first section on a sheet keeps a hidden copy as its template and clears the sheet.
+				template = book.CloneSheet(book.GetSheetIndex(sheet));
+				book.SetSheetHidden(book.GetSheetIndex(template), SheetState.Hidden);
+				templates[sheetName] = template;
+				for (int row = sheet.LastRowNum; row >= 0; row--) {
+					if (sheet.GetRow(row) != null) {
+						sheet.RemoveRow(sheet.GetRow(row));
+					}
+				}
+				while (sheet.NumMergedRegions > 0) {
+					sheet.RemoveMergedRegion(0);
+				}
+				outputRow = 0;
+			}
+			pageRepeat = isPageRepeat;
+			headerArea = null;
+			detailArea = null;
+			footerArea = null;
+			pageCount = 0;
+			sectionOpen = true;
 		}
 
 
 		internal void SectionEnd()
 		{
-			throw new NotSupportedException();
+			if (pageOpen) {
+				ClosePage();
+			}
+			sectionOpen = false;
 		}
 
 
 		internal void SectionHeader(string cell)
 		{
-			throw new NotSupportedException();
+			headerArea = Area(cell);
 		}
 
 
 		internal void SectionFooter(string cell)
 		{
-			throw new NotSupportedException();
+			footerArea = Area(cell);
 		}
 
 
 		internal SectionDetail SectionDetail(string cell)
 		{
-			throw new NotSupportedException();
+			detailArea = Area(cell);
+			return new SectionDetail(this);
 		}
 
 
 		internal void DetailStart()
 		{
-			throw new NotSupportedException();
+			OpenPage();
 		}
 
 
 		internal Cell DetailCell(string cell)
 		{
-			throw new NotSupportedException();
+			OpenRow();
+			CellRangeAddress range = CellRangeAddress.ValueOf(cell);
+			int shift = outputRow - detailArea.FirstRow;
+			return new Cell(CoreComponent.Sheet, range.FirstRow + shift, range.FirstColumn, range.LastRow + shift, range.LastColumn);
 		}
 
 
 		internal Cell DetailPos(int sx, int sy)
 		{
-			throw new NotSupportedException();
+			OpenRow();
+			return new Cell(CoreComponent.Sheet, outputRow + sy, detailArea.FirstColumn + sx, outputRow + sy, detailArea.FirstColumn + sx);
 		}
 
 
 		internal void DetailNext(bool breakPage)
 		{
-			throw new NotSupportedException();
+			OpenRow();
+			KeepRow();
+			if (breakPage || ((SectionMaxDetailCount > 0) && (detailCount >= SectionMaxDetailCount))) {
+				ClosePage();
+			}
 		}
 
 
 		internal Cell FooterCell(string cell)
 		{
-			throw new NotSupportedException();
+			CellRangeAddress range = CellRangeAddress.ValueOf(cell);
+			int rowShift = footerRow - footerArea.FirstRow;
+			int columnShift = detailArea.FirstColumn - footerArea.FirstColumn;
+			return new Cell(CoreComponent.Sheet, range.FirstRow + rowShift, range.FirstColumn + columnShift, range.LastRow + rowShift, range.LastColumn + columnShift);
+		}
+
+
+		private static CellRangeAddress Area(string cell)
+		{
+			return (cell == "") ? null : CellRangeAddress.ValueOf(cell);
+		}
+
+
+		private static int RowCount(CellRangeAddress area)
+		{
+			return area.LastRow - area.FirstRow + 1;
+		}
+
+
+		private void OpenPage()
+		{
+			pageRow = outputRow;
+			if ((headerArea != null) && ((pageCount == 0) || pageRepeat)) {
+				CopyArea(headerArea, outputRow, headerArea.FirstColumn);
+				outputRow += RowCount(headerArea);
+			}
+			pageCount++;
+			detailCount = 0;
+			rowOpen = false;
+			pageOpen = true;
+			SectionNewPage?.Invoke(this, new SectionNewPageEventArgs(this));
+		}
+
+
+		private void OpenRow()
+		{
+			if (!pageOpen) {
+				OpenPage();
+			}
+			if (!rowOpen) {
+				CopyArea(detailArea, outputRow, detailArea.FirstColumn);
+				rowOpen = true;
+			}
+		}
+
+
+		private void KeepRow()
+		{
+			outputRow += RowCount(detailArea);
+			detailCount++;
+			rowOpen = false;
+		}
+
+
+		private void ClosePage()
+		{
+			if (rowOpen) {
+				KeepRow();
+			}
+			while (SectionReportToFill && (SectionMaxDetailCount > 0) && (detailCount < SectionMaxDetailCount)) {
+				CopyArea(detailArea, outputRow, detailArea.FirstColumn);
+				KeepRow();
+			}
+			if (footerArea != null) {
+				// The footer may sit in the sheet's margin; it is moved to the detail area's left column.
+				footerRow = outputRow;
+				CopyArea(footerArea, outputRow, detailArea.FirstColumn);
+				outputRow += RowCount(footerArea);
+			}
+			SectionEndPage?.Invoke(this, new SectionEndPageEventArgs(this));
+			CoreComponent.Sheet.SetRowBreak(outputRow - 1);
+			pageOpen = false;
+		}
+
+
+		/// <summary>
+		/// Copies the values, cell styles, row heights and inner merged regions of a template area.
+		/// </summary>
+		private void CopyArea(CellRangeAddress area, int toRow, int toColumn)
+		{
+			ISheet sheet = CoreComponent.Sheet;
+			int rowShift = toRow - area.FirstRow;
+			int columnShift = toColumn - area.FirstColumn;
+			for (int row = area.FirstRow; row <= area.LastRow; row++) {
+				IRow target = sheet.GetRow(row + rowShift) ?? sheet.CreateRow(row + rowShift);
+				IRow source = template.GetRow(row);
+				if (source == null) {
+					continue;
+				}
+				target.Height = source.Height;
+				for (int column = area.FirstColumn; column <= area.LastColumn; column++) {
+					ICell from = source.GetCell(column);
+					if (from == null) {
+						continue;
+					}
+					ICell to = target.GetCell(column + columnShift) ?? target.CreateCell(column + columnShift);
+					to.CellStyle = from.CellStyle;
+					switch (from.CellType) {
+						case CellType.String:
+							to.SetCellValue(from.StringCellValue);
+							break;
+						case CellType.Numeric:
+							to.SetCellValue(from.NumericCellValue);
+							break;
+						case CellType.Boolean:
+							to.SetCellValue(from.BooleanCellValue);
+							break;
+						case CellType.Formula:
+							to.SetCellFormula(from.CellFormula);
+							break;
+						default:
+							to.SetBlank();
+							break;
+					}
+				}
+			}
+			for (int i = 0; i < template.NumMergedRegions; i++) {
+				CellRangeAddress merged = template.GetMergedRegion(i);
+				if (area.IsInRange(merged.FirstRow, merged.FirstColumn) && area.IsInRange(merged.LastRow, merged.LastColumn)) {
+					sheet.AddMergedRegion(new CellRangeAddress(merged.FirstRow + rowShift, merged.LastRow + rowShift, merged.FirstColumn + columnShift, merged.LastColumn + columnShift));
+				}
+			}
 		}
 
 		#endregion

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 
 namespace JalvoRia.VBReport.Web.Tests
@@ -12,7 +13,7 @@ namespace JalvoRia.VBReport.Web.Tests
 	internal static class Template
 	{
 		/// <summary>
-		/// 文字列の行からテンプレートを作成します。null のセルは作りません。
+		/// 文字列の行からテンプレートを作成します。null のセルは作らず、A1:B1 を結合します。
 		/// </summary>
 		internal static byte[] Make(bool xls, params string[][] rows)
 		{
@@ -26,9 +27,21 @@ namespace JalvoRia.VBReport.Web.Tests
 					}
 				}
 			}
+			sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, 1));
 			MemoryStream stream = new MemoryStream();
 			workbook.Write(stream, true);
 			return stream.ToArray();
+		}
+
+
+		/// <summary>
+		/// テンプレートを開いたレポートを返します。
+		/// </summary>
+		internal static WebCellReport Open(bool xls, params string[][] rows)
+		{
+			WebCellReport report = new WebCellReport();
+			report.Report.File(new MemoryStream(Make(xls, rows)));
+			return report;
 		}
 
 
