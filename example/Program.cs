@@ -27,7 +27,7 @@ namespace JalvoRia.VBReport.Web.Example
 			report.PageAttr.Size(PageOrientation.Portrait, 100, PaperKind.A4);
 			report.PageAttr.Margin(20, 20, 25, 25, 10, 10);
 			report.PageAttr.Header("", "Sales report", "");
-			report.PageAttr.Footer("", "&P / &N", "");
+			report.PageAttr.Footer("Example Trading Co.", "", "");
 
 			// A section over sample records on the List sheet: header A1:C2, detail A3:C3 and the
 			// page total in the margin at E1:F1.
@@ -52,6 +52,11 @@ namespace JalvoRia.VBReport.Web.Example
 
 			report.Report.End();
 			report.Report.SaveAs(Path.Combine(folder, "report.xlsx"));
+			report.WebOption.ShowHeaderFooter = true;
+			File.WriteAllText(Path.Combine(folder, "report.html"), "<html><body>\n" + string.Join("<hr>\n", report.Report.GetHtml()) + "</body></html>\n");
+			File.WriteAllText(Path.Combine(folder, "report.svg"), report.Report.GetSvg()[0]);
+			report.PdfOption.Title = "Sales report";
+			report.Report.SavePdf(Path.Combine(folder, "report.pdf"));
 			Console.WriteLine("saved to " + Path.GetFullPath(folder));
 		}
 	}

@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.Security;
+using EncryptionType = JalvoRia.VBReport.Web.PdfEncryptionType;
+using Permit = JalvoRia.VBReport.Web.PdfPermit;
 
 namespace JalvoRia.VBReport.Web
 {
@@ -469,25 +473,55 @@ namespace JalvoRia.VBReport.Web
 
 		internal List<string> ReportGetHtml(WebOutputType outputType)
 		{
-			throw new NotSupportedException();
+			return CoreComponent.GetHtml((int)outputType, WebScriptPath, WebImagePath, ShowWebHeaderFooter, HyperlinkEnabled);
 		}
 
 
 		internal List<string> ReportGetSvg()
 		{
-			throw new NotSupportedException();
+			return CoreComponent.GetSvg();
 		}
 
 
 		internal void ReportSavePdf(Stream stream)
 		{
-			throw new NotSupportedException();
+			PdfDocument document = new PdfDocument();
+			document.Info.Title = PdfTitle ?? "";
+			document.Info.Author = PdfAuthor ?? "";
+			document.Info.Subject = PdfSubject ?? "";
+			document.Info.Creator = PdfApplication ?? "";
+			document.Info.Elements.SetString("/Producer", PdfProducer ?? "");
+			if (!string.IsNullOrEmpty(PdfOwnerPassword) || !string.IsNullOrEmpty(PdfUserPassword)) {
+				PdfSecuritySettings security = document.SecuritySettings;
+				security.OwnerPassword = PdfOwnerPassword;
+				security.UserPassword = PdfUserPassword;
+				switch (PdfEncryptionType ?? EncryptionType.Rc4Bit128) {
+					case EncryptionType.Rc4Bit40:
+						document.SecurityHandler.SetEncryptionToV1();
+						break;
+					case EncryptionType.Aes128:
+						document.SecurityHandler.SetEncryptionToV4UsingAES();
+						break;
+					default:
+						document.SecurityHandler.SetEncryptionToV2With128Bits();
+						break;
+				}
+				Permit permit = PdfPermit ?? (Permit.Print | Permit.Modify | Permit.Copy | Permit.Annotation);
+				security.PermitPrint = permit.HasFlag(Permit.Print);
+				security.PermitModifyDocument = permit.HasFlag(Permit.Modify);
+				security.PermitExtractContent = permit.HasFlag(Permit.Copy);
+				security.PermitAnnotations = permit.HasFlag(Permit.Annotation);
+			}
+			CoreComponent.DrawPdf(document, (int)PdfImageType, PdfQuality, PdfPatternQuality, PdfEmbedFonts, PdfEUDCFiles, PdfIsReplaceYenSign);
+			document.Save(stream, false);
 		}
 
 
 		internal void ReportSavePdf(string fileName)
 		{
-			throw new NotSupportedException();
+			using (FileStream stream = File.Create(fileName)) {
+				ReportSavePdf(stream);
+			}
 		}
 
 		#endregion
