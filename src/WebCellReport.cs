@@ -204,7 +204,7 @@ namespace JalvoRia.VBReport.Web
 
 		internal void ReportEmbed(byte[] bytes)
 		{
-			CoreComponent.Open(bytes, ExcelFileType == ExcelFileType.Xls);
+			ReportStream(bytes);
 		}
 
 
@@ -318,9 +318,7 @@ namespace JalvoRia.VBReport.Web
 		internal Cell DetailCell(string cell)
 		{
 			OpenRow();
-			CellRangeAddress range = CellRangeAddress.ValueOf(cell);
-			int shift = outputRow - detailArea.FirstRow;
-			return new Cell(CoreComponent.Sheet, range.FirstRow + shift, range.FirstColumn, range.LastRow + shift, range.LastColumn);
+			return Shifted(CellRangeAddress.ValueOf(cell), outputRow - detailArea.FirstRow, 0);
 		}
 
 
@@ -343,9 +341,15 @@ namespace JalvoRia.VBReport.Web
 
 		internal Cell FooterCell(string cell)
 		{
-			CellRangeAddress range = CellRangeAddress.ValueOf(cell);
-			int rowShift = footerRow - footerArea.FirstRow;
-			int columnShift = detailArea.FirstColumn - footerArea.FirstColumn;
+			return Shifted(CellRangeAddress.ValueOf(cell), footerRow - footerArea.FirstRow, detailArea.FirstColumn - footerArea.FirstColumn);
+		}
+
+
+		/// <summary>
+		/// Returns the cell of a template area moved by the given rows and columns on the output sheet.
+		/// </summary>
+		private Cell Shifted(CellRangeAddress range, int rowShift, int columnShift)
+		{
 			return new Cell(CoreComponent.Sheet, range.FirstRow + rowShift, range.FirstColumn + columnShift, range.LastRow + rowShift, range.LastColumn + columnShift);
 		}
 
