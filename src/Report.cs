@@ -75,11 +75,11 @@ namespace JalvoRia.VBReport.Web
 		/// <param name="stream">ストリームデータを指定します。</param>
 		public void File(Stream stream)
 		{
-			// The whole stream is read in one call into a buffer sized from Length, so the stream
-			// must be seekable, no larger than int.MaxValue bytes, and read from position 0. An
-			// empty stream makes bytes[0] throw.
-			byte[] bytes = new byte[(int)stream.Length];
-			stream.Read(bytes, 0, (int)stream.Length);
+			// The stream is read from its position to its end, however many reads that takes, so
+			// it must be seekable and hold no more than int.MaxValue bytes. An empty stream makes
+			// bytes[0] throw.
+			byte[] bytes = new byte[(int)(stream.Length - stream.Position)];
+			stream.ReadExactly(bytes, 0, bytes.Length);
 			// If the first two bytes are 208 and 207 (0xD0 0xCF), the file is taken as a
 			// compound-document XLS; anything else, including a non-spreadsheet file, is treated
 			// as XLSX.
@@ -102,10 +102,10 @@ namespace JalvoRia.VBReport.Web
 		/// <param name="stream">ストリームデータを指定します。</param>
 		public void _File(Stream stream)
 		{
-			// This method does the same as File(Stream): the whole stream is read in one call and
-			// the file type is detected before the bytes are passed on.
-			byte[] bytes = new byte[(int)stream.Length];
-			stream.Read(bytes, 0, (int)stream.Length);
+			// This method does the same as File(Stream): the rest of the stream is read and the
+			// file type is detected before the bytes are passed on.
+			byte[] bytes = new byte[(int)(stream.Length - stream.Position)];
+			stream.ReadExactly(bytes, 0, bytes.Length);
 			if ((bytes[0] == 208) && (bytes[1] == 207)) {
 				// Compound Document File - XLS形式
 				parentComponent.ExcelFileType = ExcelFileType.Xls;
@@ -164,8 +164,8 @@ namespace JalvoRia.VBReport.Web
 		{
 			// The stream is read the same way as in File(Stream), but the bytes go to ReportEmbed
 			// instead of ReportStream.
-			byte[] bytes = new byte[(int)stream.Length];
-			stream.Read(bytes, 0, (int)stream.Length);
+			byte[] bytes = new byte[(int)(stream.Length - stream.Position)];
+			stream.ReadExactly(bytes, 0, bytes.Length);
 			if ((bytes[0] == 208) && (bytes[1] == 207)) {
 				// Compound Document File - XLS形式
 				parentComponent.ExcelFileType = ExcelFileType.Xls;

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing.Printing;
 using System.IO;
 using NPOI.HSSF.UserModel;
@@ -38,6 +39,23 @@ namespace JalvoRia.VBReport.Web.Tests
 			Assert.Equal("x", Template.Text(sheet, 3, 1));
 			Assert.True(sheet.GetRow(0).GetCell(2).BooleanCellValue);
 			Assert.Equal(CellType.Blank, sheet.GetRow(0).GetCell(3).CellType);
+		}
+
+
+		[Fact]
+		public void StreamsAreReadWholeFromTheirPosition()
+		{
+			byte[] template = Template.Make(true, new[] { "Title" });
+			byte[] bytes = new byte[template.Length + 3];
+			template.CopyTo(bytes, 3);
+			Action<Report, Stream>[] opens = { (r, s) => r.File(s), (r, s) => r._File(s), (r, s) => r.Embed(s) };
+			foreach (Action<Report, Stream> open in opens) {
+				WebCellReport report = new WebCellReport();
+				ChunkedStream stream = new ChunkedStream(bytes);
+				stream.Position = 3;
+				open(report.Report, stream);
+				Assert.Equal("Title", report.Cell("A1").Value);
+			}
 		}
 
 
