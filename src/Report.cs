@@ -1,4 +1,3 @@
-using JalvoRia.VBReport.Web;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
