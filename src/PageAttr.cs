@@ -47,9 +47,9 @@ namespace JalvoRia.VBReport.Web
 		public PageOrder PageOrder {
 			set {
 				// Only the last argument carries the order; the other arguments are passed as
-				// fixed values, including -2, which every Size overload also uses for a setting it
-				// leaves out.
-				parentComponent.CoreComponent.SetSheetMode(true, true, true, true, -2, (int)value);
+				// fixed values, including CellReport.Unchanged, which every Size overload also uses
+				// for a setting it leaves out.
+				parentComponent.CoreComponent.SetSheetMode(true, true, true, true, CellReport.Unchanged, (int)value);
 				parentComponent.SetError(parentComponent.CoreComponent.ErrorNo);
 			}
 		}
@@ -79,8 +79,8 @@ namespace JalvoRia.VBReport.Web
 		public void Size(PageOrientation orientation, int scale, PaperKind paperSize)
 		{
 			// The argument order is orientation, scale, paper size, and the fourth argument is
-			// always -2 in these overloads.
-			parentComponent.CoreComponent.SetPageMode2((int)orientation, scale, (int)paperSize, -2);
+			// always CellReport.Unchanged in these overloads.
+			parentComponent.CoreComponent.SetPageMode2((int)orientation, scale, (int)paperSize, CellReport.Unchanged);
 			parentComponent.SetError(parentComponent.CoreComponent.ErrorNo);
 		}
 		
@@ -91,9 +91,9 @@ namespace JalvoRia.VBReport.Web
 		/// <param name="paperSize">用紙サイズの指定。</param>
 		public void Size(PaperKind paperSize)
 		{
-			// -2 is passed for orientation and scale because this overload leaves them out; only
-			// the paper size is given.
-			parentComponent.CoreComponent.SetPageMode2(-2, -2, (int)paperSize, -2);
+			// CellReport.Unchanged is passed for orientation and scale because this overload
+			// leaves them out; only the paper size is given.
+			parentComponent.CoreComponent.SetPageMode2(CellReport.Unchanged, CellReport.Unchanged, (int)paperSize, CellReport.Unchanged);
 			parentComponent.SetError(parentComponent.CoreComponent.ErrorNo);
 		}
 		
@@ -105,8 +105,8 @@ namespace JalvoRia.VBReport.Web
 		/// <param name="paperSize">用紙サイズの指定。</param>
 		public void Size(PageOrientation orientation, PaperKind paperSize)
 		{
-			// -2 goes in the scale slot because this overload leaves the scale out.
-			parentComponent.CoreComponent.SetPageMode2((int)orientation, -2, (int)paperSize, -2);
+			// CellReport.Unchanged goes in the scale slot because this overload leaves the scale out.
+			parentComponent.CoreComponent.SetPageMode2((int)orientation, CellReport.Unchanged, (int)paperSize, CellReport.Unchanged);
 			parentComponent.SetError(parentComponent.CoreComponent.ErrorNo);
 		}
 		
@@ -118,8 +118,9 @@ namespace JalvoRia.VBReport.Web
 		/// <param name="paperSize">用紙サイズの指定。</param>
 		public void Size(int scale, PaperKind paperSize)
 		{
-			// -2 goes in the orientation slot because this overload leaves the orientation out.
-			parentComponent.CoreComponent.SetPageMode2(-2, scale, (int)paperSize, -2);
+			// CellReport.Unchanged goes in the orientation slot because this overload leaves the
+			// orientation out.
+			parentComponent.CoreComponent.SetPageMode2(CellReport.Unchanged, scale, (int)paperSize, CellReport.Unchanged);
 			parentComponent.SetError(parentComponent.CoreComponent.ErrorNo);
 		}
 

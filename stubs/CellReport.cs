@@ -36,9 +36,9 @@ namespace JalvoRia.VBReport
 		private const int OutOfRange = 2;
 
 		/// <summary>
-		/// The value a caller passes for a setting it leaves out.
+		/// 省略した設定を変更しないことを示す値です。
 		/// </summary>
-		private const int Unchanged = -2;
+		public const int Unchanged = -2;
 
 		/// <summary>
 		/// Custom paper sizes in millimetres (width, height) by sheet name; an Excel file has no field for them.
