@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Printing;
 using System.IO;
-using JalvoRia.VBReport.Web;
 
 namespace JalvoRia.VBReport.Web.Example
 {
